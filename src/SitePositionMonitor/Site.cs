@@ -480,14 +480,14 @@ namespace SitePositionMonitor
         /// Every criterion starts with the same default string, so a new filter begins with every
         /// field set alike.
         /// </summary>
-        public string Keyword = Strings.nq(1359893369);
-        public string Site = Strings.nq(1359893369);
-        public string SearchEngine = Strings.nq(1359893369);
-        public string Position = Strings.nq(1359893369);
-        public string TopPosition = Strings.nq(1359893369);
-        public string DailyChange = Strings.nq(1359893369);
-        public string WeekChange = Strings.nq(1359893369);
-        public string MonthChange = Strings.nq(1359893369);
+        public string Keyword = Strings.Get(1359893369);
+        public string Site = Strings.Get(1359893369);
+        public string SearchEngine = Strings.Get(1359893369);
+        public string Position = Strings.Get(1359893369);
+        public string TopPosition = Strings.Get(1359893369);
+        public string DailyChange = Strings.Get(1359893369);
+        public string WeekChange = Strings.Get(1359893369);
+        public string MonthChange = Strings.Get(1359893369);
     }
 
 
