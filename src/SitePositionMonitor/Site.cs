@@ -218,14 +218,13 @@ namespace SitePositionMonitor
         }
 
         /// <summary>
-        /// Despite their names, objFoundedResultLastCheck holds the oldest check in the window and
-        /// objFoundedResultFirstCheck holds the newest. The result is oldest minus newest, so a
-        /// positive value means the rank improved. For example, 12 then 5 gives 7.
+        /// Compares the oldest and the newest check in the window. The result is oldest minus
+        /// newest, so a positive value means the rank improved. For example, 12 then 5 gives 7.
         /// </summary>
         public int GetDailyChange(string strUrl, string strKeyword)
         {
-            SiteInfo objFoundedResultLastCheck = null;
-            SiteInfo objFoundedResultFirstCheck = null;
+            SiteInfo objOldestCheck = null;
+            SiteInfo objNewestCheck = null;
             DateTime dtmNow = DateTime.Now;
 
             foreach (SiteInfo objSiteInfo in HistoricalData)
@@ -236,16 +235,16 @@ namespace SitePositionMonitor
                     // the boundary with >=.
                     if (objSiteInfo.LastCheck > dtmNow.AddHours(-24))
                     {
-                        if (objFoundedResultLastCheck == null ||
-                            objFoundedResultLastCheck.LastCheck > objSiteInfo.LastCheck)
+                        if (objOldestCheck == null ||
+                            objOldestCheck.LastCheck > objSiteInfo.LastCheck)
                         {
-                            objFoundedResultLastCheck = objSiteInfo;
+                            objOldestCheck = objSiteInfo;
                         }
 
-                        if (objFoundedResultFirstCheck == null ||
-                            objFoundedResultFirstCheck.LastCheck < objSiteInfo.LastCheck)
+                        if (objNewestCheck == null ||
+                            objNewestCheck.LastCheck < objSiteInfo.LastCheck)
                         {
-                            objFoundedResultFirstCheck = objSiteInfo;
+                            objNewestCheck = objSiteInfo;
                         }
                     }
                 }
@@ -253,46 +252,46 @@ namespace SitePositionMonitor
 
             // Both are set together, so if one is null the other is null too. With a single check
             // in the window they are the same record and the change is 0.
-            if (objFoundedResultLastCheck == null)
+            if (objOldestCheck == null)
             {
                 return 0;
             }
 
-            if (objFoundedResultLastCheck.Position == 0 &&
-                objFoundedResultFirstCheck.Position == 0)
+            if (objOldestCheck.Position == 0 &&
+                objNewestCheck.Position == 0)
             {
                 return 0;
             }
-            else if (objFoundedResultLastCheck.Position != 0 && objFoundedResultFirstCheck.Position != 0)
+            else if (objOldestCheck.Position != 0 && objNewestCheck.Position != 0)
             {
-                return objFoundedResultLastCheck.Position - objFoundedResultFirstCheck.Position;
+                return objOldestCheck.Position - objNewestCheck.Position;
             }
-            else if (objFoundedResultLastCheck.Position == 0)
+            else if (objOldestCheck.Position == 0)
             {
-                // Old check nonzero and newest zero. For example, 40 then not found gives 500 - 40
-                // = 460.
-                return _intPositionInInternet - objFoundedResultFirstCheck.Position;
+                // Oldest was not found. For example, not found then 40 gives 500 - 40 = 460.
+                return _intPositionInInternet - objNewestCheck.Position;
             }
-            else if (objFoundedResultFirstCheck.Position == 0)
+            else if (objNewestCheck.Position == 0)
             {
-                // Oldest was not found. For example, not found then 30 gives 30 - 500 = -470.
-                return objFoundedResultLastCheck.Position - _intPositionInInternet;
+                // Oldest nonzero and newest not found. For example, 30 then not found gives
+                // 30 - 500 = -470.
+                return objOldestCheck.Position - _intPositionInInternet;
             }
 
             return 0;
         }
 
         /// <summary>
-        /// Compares the oldest check in the last 24 hours with objFoundedResultSecondCheck. That
-        /// field holds the record that was newest just before the final newest one replaced it, or
+        /// Compares the oldest check in the last 24 hours with objPreviousCheck. That variable
+        /// holds the record that was newest just before the final newest one replaced it, or
         /// the first matching record when no replacement happened. Its value therefore depends on
         /// the order of HistoricalData.
         /// </summary>
         public int GetDailyChangeAgainstPrevious(string strUrl, string strKeyword)
         {
-            SiteInfo objFoundedResultLastCheck = null;
-            SiteInfo objFoundedResultFirstCheck = null;
-            SiteInfo objFoundedResultSecondCheck = null;
+            SiteInfo objOldestCheck = null;
+            SiteInfo objNewestCheck = null;
+            SiteInfo objPreviousCheck = null;
             DateTime dtmNow = DateTime.Now;
 
             foreach (SiteInfo objSiteInfo in HistoricalData)
@@ -301,55 +300,55 @@ namespace SitePositionMonitor
                 {
                     if (objSiteInfo.LastCheck > dtmNow.AddHours(-24))
                     {
-                        if (objFoundedResultLastCheck == null ||
-                            objFoundedResultLastCheck.LastCheck > objSiteInfo.LastCheck)
+                        if (objOldestCheck == null ||
+                            objOldestCheck.LastCheck > objSiteInfo.LastCheck)
                         {
-                            objFoundedResultLastCheck = objSiteInfo;
+                            objOldestCheck = objSiteInfo;
                         }
 
-                        if (objFoundedResultSecondCheck == null)
+                        if (objPreviousCheck == null)
                         {
-                            objFoundedResultSecondCheck = objSiteInfo;
+                            objPreviousCheck = objSiteInfo;
                         }
 
-                        if (objFoundedResultFirstCheck == null ||
-                            objFoundedResultFirstCheck.LastCheck < objSiteInfo.LastCheck)
+                        if (objNewestCheck == null ||
+                            objNewestCheck.LastCheck < objSiteInfo.LastCheck)
                         {
                             // Demote the current newest before replacing it, so the one before the
                             // newest is remembered.
-                            if (objFoundedResultFirstCheck != null)
+                            if (objNewestCheck != null)
                             {
-                                objFoundedResultSecondCheck = objFoundedResultFirstCheck;
+                                objPreviousCheck = objNewestCheck;
                             }
 
-                            objFoundedResultFirstCheck = objSiteInfo;
+                            objNewestCheck = objSiteInfo;
                         }
                     }
                 }
             }
 
-            if (objFoundedResultLastCheck == null)
+            if (objOldestCheck == null)
             {
                 return 0;
             }
 
             // Uses the same sign rule and the same 500 substitution for zero as GetDailyChange.
-            if (objFoundedResultLastCheck.Position == 0 &&
-                objFoundedResultSecondCheck.Position == 0)
+            if (objOldestCheck.Position == 0 &&
+                objPreviousCheck.Position == 0)
             {
                 return 0;
             }
-            else if (objFoundedResultLastCheck.Position != 0 && objFoundedResultSecondCheck.Position != 0)
+            else if (objOldestCheck.Position != 0 && objPreviousCheck.Position != 0)
             {
-                return objFoundedResultLastCheck.Position - objFoundedResultSecondCheck.Position;
+                return objOldestCheck.Position - objPreviousCheck.Position;
             }
-            else if (objFoundedResultLastCheck.Position == 0)
+            else if (objOldestCheck.Position == 0)
             {
-                return _intPositionInInternet - objFoundedResultSecondCheck.Position;
+                return _intPositionInInternet - objPreviousCheck.Position;
             }
-            else if (objFoundedResultSecondCheck.Position == 0)
+            else if (objPreviousCheck.Position == 0)
             {
-                return objFoundedResultLastCheck.Position - _intPositionInInternet;
+                return objOldestCheck.Position - _intPositionInInternet;
             }
 
 
@@ -362,8 +361,8 @@ namespace SitePositionMonitor
         /// </summary>
         public int GetWeeklyChange(string strUrl, string strKeyword)
         {
-            SiteInfo objFoundedResultLastCheck = null;
-            SiteInfo objFoundedResultFirstCheck = null;
+            SiteInfo objOldestCheck = null;
+            SiteInfo objNewestCheck = null;
             DateTime dtmNow = DateTime.Now.Subtract(TimeSpan.FromDays(7));
 
             foreach (SiteInfo objSiteInfo in HistoricalData)
@@ -372,42 +371,42 @@ namespace SitePositionMonitor
                 {
                     if (objSiteInfo.LastCheck >= dtmNow)
                     {
-                        if (objFoundedResultLastCheck == null ||
-                            objFoundedResultLastCheck.LastCheck > objSiteInfo.LastCheck)
+                        if (objOldestCheck == null ||
+                            objOldestCheck.LastCheck > objSiteInfo.LastCheck)
                         {
-                            objFoundedResultLastCheck = objSiteInfo;
+                            objOldestCheck = objSiteInfo;
                         }
 
-                        if (objFoundedResultFirstCheck == null ||
-                            objFoundedResultFirstCheck.LastCheck < objSiteInfo.LastCheck)
+                        if (objNewestCheck == null ||
+                            objNewestCheck.LastCheck < objSiteInfo.LastCheck)
                         {
-                            objFoundedResultFirstCheck = objSiteInfo;
+                            objNewestCheck = objSiteInfo;
                         }
                     }
                 }
             }
 
-            if (objFoundedResultLastCheck == null)
+            if (objOldestCheck == null)
             {
                 return 0;
             }
 
-            if (objFoundedResultLastCheck.Position == 0 &&
-                objFoundedResultFirstCheck.Position == 0)
+            if (objOldestCheck.Position == 0 &&
+                objNewestCheck.Position == 0)
             {
                 return 0;
             }
-            else if (objFoundedResultLastCheck.Position != 0 && objFoundedResultFirstCheck.Position != 0)
+            else if (objOldestCheck.Position != 0 && objNewestCheck.Position != 0)
             {
-                return objFoundedResultLastCheck.Position - objFoundedResultFirstCheck.Position;
+                return objOldestCheck.Position - objNewestCheck.Position;
             }
-            else if (objFoundedResultLastCheck.Position == 0)
+            else if (objOldestCheck.Position == 0)
             {
-                return _intPositionInInternet - objFoundedResultFirstCheck.Position;
+                return _intPositionInInternet - objNewestCheck.Position;
             }
-            else if (objFoundedResultFirstCheck.Position == 0)
+            else if (objNewestCheck.Position == 0)
             {
-                return objFoundedResultLastCheck.Position - _intPositionInInternet;
+                return objOldestCheck.Position - _intPositionInInternet;
             }
 
             return 0;
@@ -415,8 +414,8 @@ namespace SitePositionMonitor
 
         public int GetMonthlyChange(string strUrl, string strKeyword)
         {
-            SiteInfo objFoundedResultLastCheck = null;
-            SiteInfo objFoundedResultFirstCheck = null;
+            SiteInfo objOldestCheck = null;
+            SiteInfo objNewestCheck = null;
             // AddMonths counts a calendar month, so the window is 28 to 31 days long depending on
             // the current date.
             DateTime dtmNow = DateTime.Now.AddMonths(-1);
@@ -427,42 +426,42 @@ namespace SitePositionMonitor
                 {
                     if (objSiteInfo.LastCheck >= dtmNow)
                     {
-                        if (objFoundedResultLastCheck == null ||
-                            objFoundedResultLastCheck.LastCheck > objSiteInfo.LastCheck)
+                        if (objOldestCheck == null ||
+                            objOldestCheck.LastCheck > objSiteInfo.LastCheck)
                         {
-                            objFoundedResultLastCheck = objSiteInfo;
+                            objOldestCheck = objSiteInfo;
                         }
 
-                        if (objFoundedResultFirstCheck == null ||
-                            objFoundedResultFirstCheck.LastCheck < objSiteInfo.LastCheck)
+                        if (objNewestCheck == null ||
+                            objNewestCheck.LastCheck < objSiteInfo.LastCheck)
                         {
-                            objFoundedResultFirstCheck = objSiteInfo;
+                            objNewestCheck = objSiteInfo;
                         }
                     }
                 }
             }
 
-            if (objFoundedResultLastCheck == null)
+            if (objOldestCheck == null)
             {
                 return 0;
             }
 
-            if (objFoundedResultLastCheck.Position == 0 &&
-                objFoundedResultFirstCheck.Position == 0)
+            if (objOldestCheck.Position == 0 &&
+                objNewestCheck.Position == 0)
             {
                 return 0;
             }
-            else if (objFoundedResultLastCheck.Position != 0 && objFoundedResultFirstCheck.Position != 0)
+            else if (objOldestCheck.Position != 0 && objNewestCheck.Position != 0)
             {
-                return objFoundedResultLastCheck.Position - objFoundedResultFirstCheck.Position;
+                return objOldestCheck.Position - objNewestCheck.Position;
             }
-            else if (objFoundedResultLastCheck.Position == 0)
+            else if (objOldestCheck.Position == 0)
             {
-                return _intPositionInInternet - objFoundedResultFirstCheck.Position;
+                return _intPositionInInternet - objNewestCheck.Position;
             }
-            else if (objFoundedResultFirstCheck.Position == 0)
+            else if (objNewestCheck.Position == 0)
             {
-                return objFoundedResultLastCheck.Position - _intPositionInInternet;
+                return objOldestCheck.Position - _intPositionInInternet;
             }
 
             return 0;
