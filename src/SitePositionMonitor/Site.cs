@@ -40,7 +40,7 @@ namespace SitePositionMonitor
         /// Rank substituted for a zero Position, which means the site was not found; a drop out of
         /// the results then counts as falling to 500.
         /// </summary>
-        private const int _intPositionInInternet = 500;
+        private const int _intNotFoundPosition = 500;
 
         public List<SiteInfo> HistoricalData = new List<SiteInfo>();
 
@@ -269,13 +269,13 @@ namespace SitePositionMonitor
             else if (objOldestCheck.Position == 0)
             {
                 // Oldest was not found. For example, not found then 40 gives 500 - 40 = 460.
-                return _intPositionInInternet - objNewestCheck.Position;
+                return _intNotFoundPosition - objNewestCheck.Position;
             }
             else if (objNewestCheck.Position == 0)
             {
                 // Oldest nonzero and newest not found. For example, 30 then not found gives
                 // 30 - 500 = -470.
-                return objOldestCheck.Position - _intPositionInInternet;
+                return objOldestCheck.Position - _intNotFoundPosition;
             }
 
             return 0;
@@ -344,11 +344,11 @@ namespace SitePositionMonitor
             }
             else if (objOldestCheck.Position == 0)
             {
-                return _intPositionInInternet - objPreviousCheck.Position;
+                return _intNotFoundPosition - objPreviousCheck.Position;
             }
             else if (objPreviousCheck.Position == 0)
             {
-                return objOldestCheck.Position - _intPositionInInternet;
+                return objOldestCheck.Position - _intNotFoundPosition;
             }
 
 
@@ -363,13 +363,13 @@ namespace SitePositionMonitor
         {
             SiteInfo objOldestCheck = null;
             SiteInfo objNewestCheck = null;
-            DateTime dtmNow = DateTime.Now.Subtract(TimeSpan.FromDays(7));
+            DateTime dtmWindowStart = DateTime.Now.Subtract(TimeSpan.FromDays(7));
 
             foreach (SiteInfo objSiteInfo in HistoricalData)
             {
                 if (objSiteInfo.Url == strUrl && objSiteInfo.Keyword == strKeyword)
                 {
-                    if (objSiteInfo.LastCheck >= dtmNow)
+                    if (objSiteInfo.LastCheck >= dtmWindowStart)
                     {
                         if (objOldestCheck == null ||
                             objOldestCheck.LastCheck > objSiteInfo.LastCheck)
@@ -402,11 +402,11 @@ namespace SitePositionMonitor
             }
             else if (objOldestCheck.Position == 0)
             {
-                return _intPositionInInternet - objNewestCheck.Position;
+                return _intNotFoundPosition - objNewestCheck.Position;
             }
             else if (objNewestCheck.Position == 0)
             {
-                return objOldestCheck.Position - _intPositionInInternet;
+                return objOldestCheck.Position - _intNotFoundPosition;
             }
 
             return 0;
@@ -418,13 +418,13 @@ namespace SitePositionMonitor
             SiteInfo objNewestCheck = null;
             // AddMonths counts a calendar month, so the window is 28 to 31 days long depending on
             // the current date.
-            DateTime dtmNow = DateTime.Now.AddMonths(-1);
+            DateTime dtmWindowStart = DateTime.Now.AddMonths(-1);
 
             foreach (SiteInfo objSiteInfo in HistoricalData)
             {
                 if (objSiteInfo.Url == strUrl && objSiteInfo.Keyword == strKeyword)
                 {
-                    if (objSiteInfo.LastCheck >= dtmNow)
+                    if (objSiteInfo.LastCheck >= dtmWindowStart)
                     {
                         if (objOldestCheck == null ||
                             objOldestCheck.LastCheck > objSiteInfo.LastCheck)
@@ -457,11 +457,11 @@ namespace SitePositionMonitor
             }
             else if (objOldestCheck.Position == 0)
             {
-                return _intPositionInInternet - objNewestCheck.Position;
+                return _intNotFoundPosition - objNewestCheck.Position;
             }
             else if (objNewestCheck.Position == 0)
             {
-                return objOldestCheck.Position - _intPositionInInternet;
+                return objOldestCheck.Position - _intNotFoundPosition;
             }
 
             return 0;
