@@ -89,9 +89,7 @@ namespace SitePositionMonitor
                 return false;
             }
 
-            DateTime dtmNow = DateTime.Now;
-
-            if (objFoundedResult.LastCheck > dtmNow.AddHours(-24))
+            if (objFoundedResult.LastCheck > DateTime.Now.AddHours(-24))
             {
                 return true;
             }
@@ -131,9 +129,7 @@ namespace SitePositionMonitor
                 }
             }
 
-            ArrayList list = new ArrayList(table.Values);
-
-            return list;
+            return new ArrayList(table.Values);
         }
 
         /// <summary>
