@@ -27,7 +27,7 @@ sealed class ActivationForm : Form
     {
         context = activationContext;
         InitializeComponent();
-        addevent();
+        ShowProductInfo();
     }
     protected override void Dispose(bool disposing)
 	{
@@ -191,7 +191,7 @@ sealed class ActivationForm : Form
 	/// <summary>
 	/// Overwrites the designer text and icon with runtime product information.
 	/// </summary>
-	void addevent()
+	void ShowProductInfo()
 	{
         label4.Text = SystemInfo.GetProductName() + Strings.Get(1359901764) + SystemInfo.GetVersion() + Strings.Get(1359892808) + SystemInfo.GetReleaseDate();
         Icon = AppResources.GetAppIcon();
